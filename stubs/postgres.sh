@@ -1,7 +1,7 @@
 #!/bin/bash
 # Stand-in for the SQL Server database: PostgreSQL 15 with role root, database root and table RaporTasarimi.
 set -e
-pg_ctlcluster 15 main status >/dev/null || pg_ctlcluster 15 main start
+pg_isready -q || { rm -f /run/postgresql/.s.* /run/postgresql/15-main.pid /var/lib/postgresql/15/main/postmaster.pid; pg_ctlcluster 15 main start; }
 cd /tmp
 su postgres -c psql <<'SQL'
 select 'create role root superuser login' where not exists (select from pg_roles where rolname = 'root')\gexec
